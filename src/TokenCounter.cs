@@ -231,8 +231,8 @@ namespace StringCounterMethods
 		{
 			// Only these separators split words; other punctuation such as '!', '?' or tabs stays
 			// attached to the word.
-			char[] whitespaces = new char[]{' ', '.', ',', ';', '\r', '\n'};
-			return __input.Split(whitespaces, StringSplitOptions.RemoveEmptyEntries);
+			char[] separators = new char[]{' ', '.', ',', ';', '\r', '\n'};
+			return __input.Split(separators, StringSplitOptions.RemoveEmptyEntries);
 		}
 
 		/// <summary>
@@ -249,7 +249,7 @@ namespace StringCounterMethods
 				wordList.Sort();
 				string lastword = wordList[0];
 				string combinedWords = "";
-				int countTab = 1;
+				int count = 1;
 
 				if (wordList.Count > 1)
 				{
@@ -260,18 +260,18 @@ namespace StringCounterMethods
 					foreach (string s in wordList)
 					{
 						if (s == lastword)
-							countTab++;
+							count++;
 						else
 						{
-							combinedWords = combinedWords + lastword + ": " + System.Convert.ToString(countTab) + "\r\n";
-							countTab = 1;
+							combinedWords = combinedWords + lastword + ": " + System.Convert.ToString(count) + "\r\n";
+							count = 1;
 							lastword = s;
 						}
 					}
 				}
 				// The last group is never flushed inside the loop and is written here; a single
 				// word gives "word: 1".
-				combinedWords = combinedWords + lastword + ": " + System.Convert.ToString(countTab) + "\r\n";
+				combinedWords = combinedWords + lastword + ": " + System.Convert.ToString(count) + "\r\n";
 
 				return combinedWords;
 			}
@@ -305,8 +305,8 @@ namespace StringCounterMethods
 			{
 				wd.Visible = false;
 				object missing = System.Reflection.Missing.Value;
-				object Confirm = false;
-				Word._Document doc = wd.Documents.Add(ref missing, ref missing, ref missing, ref Confirm);
+				object visible = false;
+				Word._Document doc = wd.Documents.Add(ref missing, ref missing, ref missing, ref visible);
 				doc.Words.First.InsertBefore(__input);
 				// The language is set after inserting so it covers the whole inserted content.
 				doc.Content.LanguageID = langs[spLang];
@@ -325,9 +325,9 @@ namespace StringCounterMethods
 					object startChar = 0;
 					// The range stops one character early to drop the final paragraph mark Word
 					// always keeps at the end of a document.
-					object enChar = doc.Characters.Count - 1;
+					object endChar = doc.Characters.Count - 1;
 
-					__input = doc.Range(ref startChar, ref enChar).Text;
+					__input = doc.Range(ref startChar, ref endChar).Text;
 					// Word separates paragraphs with a bare carriage return; restoring CRLF keeps
 					// line breaks usable by a RichTextBox and by the splitting in GetWordsArray.
 					// Text that already had CRLF comes back the same way, since Word stores each
@@ -336,9 +336,9 @@ namespace StringCounterMethods
 				}
 			}
 			// Passing false as SaveChanges closes the temporary document without a save prompt.
-			object missingVal = false;
-			object tempObj = System.Reflection.Missing.Value;
-			wd.Quit(ref missingVal, ref tempObj, ref tempObj);
+			object saveChanges = false;
+			object missingVal = System.Reflection.Missing.Value;
+			wd.Quit(ref saveChanges, ref missingVal, ref missingVal);
 		}
 	}
 }
