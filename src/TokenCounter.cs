@@ -311,16 +311,14 @@ namespace StringCounterMethods
 				// The language is set after inserting so it covers the whole inserted content.
 				doc.Content.LanguageID = langs[spLang];
 
-				Word.ProofreadingErrors wd_err = doc.SpellingErrors;
-				spellingErrorCount = wd_err.Count;
+				spellingErrorCount = doc.SpellingErrors.Count;
 
 				// The input is only replaced when Word reported errors, so text without errors
 				// keeps its original line endings untouched.
 				if (spellingErrorCount > 0)
 				{
-					object missVal = System.Reflection.Missing.Value;
-					doc.CheckSpelling(ref missVal, ref missVal, ref missVal, ref missVal, ref missVal, 
-						ref missVal, ref missVal, ref missVal, ref missVal, ref missVal, ref missVal, ref missVal);
+					doc.CheckSpelling(ref missing, ref missing, ref missing, ref missing, ref missing, 
+						ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing);
 
 					object startChar = 0;
 					// The range stops one character early to drop the final paragraph mark Word
